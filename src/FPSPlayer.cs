@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class FPSPlayer : MonoBehaviour
+{
+	public float hitPoints = 100;
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class PlayerWeapons : MonoBehaviour
+{
+	// The weapon in hand.
+	public WeaponBehavior CurrentWeaponBehaviorComponent;
+}
