@@ -347,6 +347,7 @@ public class AIController : MonoBehaviour
 			GameManager.Instance.isAlertSoundPlay = true;
 			ChangePoints = true;
 			isFire = true;
+			isSniperFire = true;
 			if (enemytype == EnemyType.Static) {
 				AttackedOfStatic();
 			}
@@ -644,7 +645,7 @@ public class AIController : MonoBehaviour
 	{
 		// The sweep cycle lasts 16 seconds: turn right, pause, turn left, pause, turn left again,
 		// pause, turn right, pause. Each step lasts 2 seconds, and the coroutine then restarts
-		// itself.
+		// itself with the right turn.
 		yield return new WaitForSeconds(2f);
 		RotateRight = false;
 		RotateLeft = false;
@@ -667,6 +668,7 @@ public class AIController : MonoBehaviour
 		RotateRight = false;
 		RotateLeft = false;
 		yield return new WaitForSeconds(2f);
+		RotateRight = true;
 		StartCoroutine(SetRotationEnemy());
 	}
 	public float CoverInTime = 4;
