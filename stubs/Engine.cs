@@ -19,7 +19,7 @@ namespace UnityEngine
 
 		public static T FindObjectOfType<T>() where T : Object
 		{
-			return GameObject.all.Where(g => g.activeSelf).SelectMany(g => g.components).OfType<T>().FirstOrDefault();
+			return GameObject.ActiveComponents().OfType<T>().FirstOrDefault();
 		}
 	}
 
@@ -84,6 +84,12 @@ namespace UnityEngine
 			} else {
 				Simulation.routines.RemoveAll(r => r.owner.gameObject == this);
 			}
+		}
+
+		// The components of the active objects, in the order they were made.
+		internal static IEnumerable<Component> ActiveComponents()
+		{
+			return all.Where(g => g.activeSelf).SelectMany(g => g.components);
 		}
 
 		public static GameObject FindGameObjectWithTag(string tag)
@@ -233,7 +239,7 @@ namespace UnityEngine
 			deltaTime = step;
 			for (float end = time + seconds - step / 2; time < end;) {
 				time += step;
-				List<Behaviour> behaviours = GameObject.all.Where(g => g.activeSelf).SelectMany(g => g.components).OfType<Behaviour>().ToList();
+				List<Behaviour> behaviours = GameObject.ActiveComponents().OfType<Behaviour>().ToList();
 				foreach (Behaviour behaviour in behaviours) {
 					if (behaviour.isActiveAndEnabled && !behaviour.started) {
 						behaviour.started = true;
