@@ -168,9 +168,8 @@ public class AIController : MonoBehaviour
 			float distance = Vector3.Distance(position, myTransform.position);
 
 			// The "assigned" flag makes arrival fire only once per waypoint. It is cleared when
-			// the point is reached and set again on the next frame while the guard is still inside
-			// the radius.
-			if (distance < pickNextDestDist && !isNextPointAssigned) {
+			// the point is reached and set again once the guard is outside the radius.
+			if (distance >= pickNextDestDist && !isNextPointAssigned) {
 				isNextPointAssigned = true;
 			}
 
@@ -209,7 +208,7 @@ public class AIController : MonoBehaviour
 			Vector3 position = curWayPointAttack.position;
 			float distance = Vector3.Distance(position, myTransform.position);
 
-			if (distance < pickNextDestDist && !isNextPointAssignedAttack) {
+			if (distance >= pickNextDestDist && !isNextPointAssignedAttack) {
 				isNextPointAssignedAttack = true;
 			}
 
@@ -382,9 +381,9 @@ public class AIController : MonoBehaviour
 			if (curWaypointNumber < waypoints.wayPoints.Count - 1) {
 				nextWaypoint = waypoints.wayPoints[curWaypointNumber + 1];
 			}
-			else {
-				// Reaching the last index turns back to the one before it. With a single waypoint
-				// this reads index -1 and throws, so a group needs at least two points.
+			else if (curWaypointNumber > 0) {
+				// Reaching the last index turns back to the one before it. A single waypoint stays
+				// the next one.
 				nextWaypoint = waypoints.wayPoints[curWaypointNumber - 1];
 				countBackwards = true;
 			}
@@ -507,7 +506,7 @@ public class AIController : MonoBehaviour
 			if (waypointNumber == Patrolwaypoint.wayPoints.Count - 1 && enemytype == EnemyType.MoveLeftRight && !isHide) {
 				StartCoroutine(HideEnemy());
 			}
-			else if (waypointNumber != Patrolwaypoint.wayPoints.Count - 1) {
+			else if (enemytype != EnemyType.MoveLeftRight || waypointNumber != Patrolwaypoint.wayPoints.Count - 1) {
 				curWayPoint = PickNextWaypoint(Patrolwaypoint, curWayPoint, waypointNumber);
 			}
 			agent.speed = 0;

@@ -51,6 +51,22 @@ public class EnemyTests : IDisposable
 		Assert.InRange(guard.transform.position.x, 3, 3.2f);
 		Run(5);
 		Assert.InRange(guard.transform.position.x, 7, 7.2f);
+		// From the last point it turns back.
+		Run(2);
+		Assert.InRange(guard.transform.position.x, 4.5f, 6);
+	}
+
+	[Fact]
+	public void GuardOnOnePointRoutesWalksOnAndFiresOneVolleyThere()
+	{
+		level.Guard.Patrolwaypoint.wayPoints.RemoveRange(1, 2);
+		level.Guard.AttackWaypoint.wayPoints.RemoveRange(1, 2);
+		AIController guard = Activate(level.Guard);
+		Run(3);
+		Assert.Equal(1, guard.agent.speed);
+		Shoot();
+		Run(20);
+		Assert.Equal(50, Lost);
 	}
 
 	[Fact]
