@@ -475,8 +475,8 @@ public class AIController : MonoBehaviour
 				// Random.Range with ints excludes the upper bound, so randomNum is 1, 2 or 3. This
 				// gives a two-in-three chance to crouch, and aware otherwise.
 				int randomNum = Random.Range(1, 4);
-				bool isCrouchedLocal = randomNum <= 2 ? true : false;
-				bool IsAwareLocal = randomNum <= 2 ? false : true;
+				bool isCrouchedLocal = randomNum <= 2;
+				bool IsAwareLocal = randomNum > 2;
 				AnimatorComponent.SetBool("IsAware", IsAwareLocal);
 				if (CanCrouched) {
 					AnimatorComponent.SetBool("isCrouch", isCrouchedLocal);
